@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum StateType_Move
+{
+    /// <summary>
+    /// Idle is the default value, zero.
+    /// </summary>
+    Idle,
+    Moving
+}
