@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum E_Node_Type
-{
-    walk,stone
-}
-
 public class AsNode 
 {
     public int x;

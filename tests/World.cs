@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty engine world; Run steps it frame by frame.</summary>
+public abstract class World : IDisposable
+{
+    protected World()
+    {
+        Host.Reset();
+        UnityEngine.Random.InitState(1);
+    }
+
+    public void Dispose() => Assert.Empty(Debug.errors);
+
+    protected static void Run(float seconds, float frame = 0.02f)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += frame) Host.Step(frame);
+    }
+
+    protected static T Make<T>(string name = "object") where T : Component => new GameObject(name).AddComponent<T>();
+}
