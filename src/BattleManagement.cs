@@ -129,8 +129,8 @@ public class BattleManagement : MonoBehaviour,DeathReport
         //boss出场，默认boss核心贯彻整个时间变化
         if (Boos_exit)
         {
-            
-            SetBattleTime_BossHealth();
+            //boss死亡后保留胜利文字
+            if (!boss_death) SetBattleTime_BossHealth();
             return;
         }
         //战斗开始，设置战斗时间，战斗流程也同步

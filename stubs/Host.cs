@@ -27,6 +27,7 @@ namespace UnityEngine
                     if (c is MonoBehaviour m) scripts.Add(m);
             foreach (MonoBehaviour m in scripts)
                 if (!m.started && Live(m)) { m.started = true; Call(m, "Start", null); }
+            Physics2D.Simulate();
             foreach (MonoBehaviour m in scripts)
                 if (m.started && Live(m)) Call(m, "Update", null);
             foreach (MonoBehaviour m in scripts)
@@ -47,7 +48,6 @@ namespace UnityEngine
                     if (c.wait <= Epsilon) Guard(() => Resume(m, c));
                 }
             }
-            Physics2D.Simulate();
             SceneManager.Advance();
             foreach (Object o in destroyQueue.ToArray()) DestroyNow(o);
             destroyQueue.Clear();

@@ -32,12 +32,19 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => Host.Clone(original, null, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Host.Clone(original, position, rotation, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Host.Clone(original, position, rotation, parent);
+        /// <summary>HOST: the components of type T on active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject g in Host.objects.ToArray())
+                if (g.activeInHierarchy) found.AddRange(g.GetComponents<T>());
+            return found.ToArray();
+        }
         /// <summary>HOST: the first component of type T on an active object, or null.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject g in Host.objects.ToArray())
-                if (g.activeInHierarchy && g.GetComponent<T>() is T found) return found;
-            return null;
+            T[] found = FindObjectsOfType<T>();
+            return found.Length > 0 ? found[0] : null;
         }
     }
 
