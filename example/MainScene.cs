@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Cinemachine;
 using Pathfinding;
 using TMPro;
 using UnityEngine;
@@ -9,6 +10,8 @@ using UnityEngine.UI;
 public static class MainScene
 {
     public static GameObject Camera, StartItem, Archer, BattleUI, Guide1, Guide2, EndPanel, BossAttack;
+    public static GameObject PlaceItem, SpendItem, AllyItem, ClearItem, AllyMarker, Cursor, ArcherLabel;
+    public static CinemachineVirtualCamera Lens;
     public static BattleManagement Battle;
     public static SoundManager Sound;
     public static AudioSource Music;
@@ -91,6 +94,41 @@ public static class MainScene
         start.Guide1 = Guide1;
         start.Guide2 = Guide2;
         Host.SetField(start, "battlemusic", Music);
+
+        PlaceItem = UIItem("PlaceItem", BattleUI);
+        PlaceItem.AddComponent<ItemUI>();
+        Host.SetField(PlaceItem.AddComponent<DragVideo>(), "soundManager", Sound);
+        ItemUIFunction_Placed placed = PlaceItem.AddComponent<ItemUIFunction_Placed>();
+        placed.PlacedGameObject = Team.unit;
+        placed.number_of_total = 3;
+        placed.number_text = Text(PlaceItem, "Count");
+        SpendItem = UIItem("SpendItem", BattleUI);
+        ItemUISpend_Drag spend = SpendItem.AddComponent<ItemUISpend_Drag>();
+        spend.text_spend = Text(SpendItem, "Spend");
+        spend.Lock_Icon = new Sprite { name = "lock" };
+        spend.Really_Icon = new Sprite { name = "ready" };
+        SpendItem.AddComponent<ItemUIFunction_Placed2>().PlacedGameObject = Team.unit;
+        AllyMarker = new GameObject("AllyMarker");
+        AllyItem = UIItem("AllyItem", BattleUI);
+        ItemUISpend_Click click = AllyItem.AddComponent<ItemUISpend_Click>();
+        click.text_spend = Text(AllyItem, "Spend");
+        click.Lock_Icon = spend.Lock_Icon;
+        click.Really_Icon = spend.Really_Icon;
+        AllyItem.AddComponent<ItemUIFunction_AllyControl>().ally = AllyMarker;
+        ClearItem = UIItem("ClearItem", BattleUI);
+        ClearItem.AddComponent<ItemUIChick>();
+        Host.SetField(ClearItem.AddComponent<UIvideo>(), "soundManager", Sound);
+        ClearItem.AddComponent<ItemUIFunction_Clear>().resetlist = new List<GameObject> { PlaceItem };
+
+        Lens = new GameObject("CM vcam").AddComponent<CinemachineVirtualCamera>();
+        Lens.m_Lens.OrthographicSize = 10;
+        CameraScrollWheel scroll = Camera.AddComponent<CameraScrollWheel>();
+        scroll.archor = Archer;
+        Host.SetField(scroll, "cinemachine", Lens);
+        Cursor = new GameObject("Cursor");
+        Cursor.AddComponent<MouseDebug>();
+        ArcherLabel = UIItem("ArcherLabel", canvas);
+        ArcherLabel.AddComponent<SetLocation>().Target = Archer.transform;
     }
 
     static GameObject Prefab(string name)

@@ -50,9 +50,7 @@ public class CameraScrollWheel : MonoBehaviour
 
         //镜头移动
         moveDir = vector2.normalized;
-        // The z term adds the camera's own z times speed times delta, so z drifts, but the clamp
-        // below keeps x and y in bounds.
-        transform.position = transform.position + new Vector3(moveDir.x,moveDir.y,transform.position.z)* movespeed * Time.deltaTime;
+        transform.position = transform.position + new Vector3(moveDir.x,moveDir.y,0)* movespeed * Time.deltaTime;
         //镜头边界
         
         transform.position = new Vector3(Mathf.Clamp(transform.position.x, xMin, xMax), Mathf.Clamp(transform.position.y, yMin, yMax), transform.position.z);

@@ -30,7 +30,7 @@ public class GuideText : MonoBehaviour, IPointerClickHandler
     {
         GetTextFormFile(textfile);
         text = GetComponent<TextMeshProUGUI>();
-        index = 0;
+        index = 1;
         // Split always returns at least one entry, so textList[0] exists even for an empty file.
         text.text = textList[0];
     }

@@ -24,9 +24,7 @@ public class TeamControl2 : MonoBehaviour
     {
         if (if_debug)//debug阶段
         {
-            // GetMouseButton is true every frame while the button is held, so one press spawns a
-            // full formation each frame.
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButtonDown(0))
             {
                 // Unlike Team, the spawned units get no parent, team or flag target.
                 if (unitnum == 1) { teamsunits.Add(Instantiate(unit, transform.position, new Quaternion(0f, 0f, 0f, 0f))); }
