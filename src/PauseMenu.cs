@@ -11,6 +11,7 @@ public class PauseMenu : MonoBehaviour
     public static bool GameIsPaused = false;
 
     public GameObject pauseMenuUI;
+    public AudioSource backgroundMusic;
 
     // Use this for initialization
     void Start()
@@ -60,7 +61,7 @@ public class PauseMenu : MonoBehaviour
 
     public void Music()
     {
-
+        backgroundMusic.enabled = !backgroundMusic.isPlaying;
     }
 
 }

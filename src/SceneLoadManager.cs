@@ -29,8 +29,6 @@ public class SceneLoadManager : MonoBehaviour
         if(m_AsyncOperation != null && m_Progress != null)
         {
             m_Progress(m_AsyncOperation.progress);
-            // Progress is reported only once, on the first Update after the load starts.
-            m_Progress = null;
         }
     }
 }

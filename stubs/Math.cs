@@ -131,8 +131,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>HOST: Quit was called, so the frame loop ends.</summary>
-        public static bool isQuitting { get; internal set; }
+        /// <summary>HOST: Quit was called, so the frame loop ends; the host may clear it.</summary>
+        public static bool isQuitting { get; set; }
         public static void Quit() => isQuitting = true;
     }
 
