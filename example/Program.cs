@@ -17,6 +17,7 @@ public static class Program
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.name == "MainScene") MainScene.Build();
+            if (scene.name == "SimpleGameScene") SimpleGameScene.Build();
         };
     }
 
@@ -32,9 +33,14 @@ public static class Program
         Register();
         SceneManager.LoadScene(scene);
         Host.Step(Frame);
-        Func<string> status = MainSceneStatus;
-        Func<bool> over = () => MainScene.Battle.end_game_work_done;
-        if (scene == "MainScene") Pointer.Click(MainScene.StartItem);
+        Func<string> status = SimpleGameSceneStatus;
+        Func<bool> over = () => SimpleGameScene.Popup.Panel.activeSelf;
+        if (scene == "MainScene")
+        {
+            status = MainSceneStatus;
+            over = () => MainScene.Battle.end_game_work_done;
+            Pointer.Click(MainScene.StartItem);
+        }
         for (int frame = 1; frame * Frame <= limit && !over() && !Application.isQuitting; frame++)
         {
             Host.Step(Frame);
@@ -42,9 +48,13 @@ public static class Program
             Debug.logs.Clear();
         }
         Console.WriteLine($"{Time.time,5:F0}s  {status()}");
+        if (scene == "SimpleGameScene") Console.WriteLine("Popup: " + SimpleGameScene.Popup.Panel.GetComponentInChildren<UnityEngine.UI.Text>()?.text);
         foreach (string error in Debug.errors) Console.Error.WriteLine(error);
         return over() ? 0 : 1;
     }
+
+    static string SimpleGameSceneStatus() =>
+        string.Join("  ", SimpleGameScene.Units.ConvertAll(u => u != null ? $"{u.name} {u.GetComponent<Attribute>().getHP()}" : "dead"));
 
     static string MainSceneStatus() =>
         $"{MainScene.Battle.text_Battle_last.text.Replace('\n', ' '),-36} money {MainScene.Battle.text_money.text,-6} protected health {MainScene.Battle.text_protectionhealth.text}";

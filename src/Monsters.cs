@@ -11,5 +11,7 @@ public class Monsters : MonoBehaviour {
     
     public void AddPlayerMonster(GameObject target) {
         Debug.Log("生成");
+        System.Array.Resize(ref PlayerMonsters, PlayerMonsters.Length + 1);
+        PlayerMonsters[PlayerMonsters.Length - 1] = target;
     }
 }
