@@ -89,7 +89,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger = true;
         internal virtual float reach => 0;
         internal Vector2 center => (Vector2)transform.position + offset;
     }

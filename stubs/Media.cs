@@ -41,7 +41,6 @@ namespace UnityEngine
         /// <summary>True from Play until the source is disabled; enabling it again plays again.</summary>
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = enabled;
-        public void Stop() => isPlaying = false;
         internal override void OnEnabledChanged() => isPlaying = enabled;
     }
 }

@@ -70,7 +70,6 @@ namespace UnityEngine
         internal void Attach(Component c) { c.owner = this; components.Add(c); }
 
         public Transform transform { get { Check(); return (Transform)components[0]; } }
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => !destroyed && active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => active = value;
@@ -125,11 +124,7 @@ namespace UnityEngine
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
         public string tag { get => owner.tag; set => owner.tag = value; }
-        public bool CompareTag(string value) => owner.CompareTag(value);
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -140,7 +135,6 @@ namespace UnityEngine
             get => isEnabled;
             set { if (isEnabled != value) { isEnabled = value; OnEnabledChanged(); } }
         }
-        public bool isActiveAndEnabled => isEnabled && owner != null && owner.activeInHierarchy;
         internal virtual void OnEnabledChanged() { }
     }
 
@@ -206,8 +200,6 @@ namespace UnityEngine
             }
         }
         public Transform root => parentTransform is null ? this : parentTransform.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform Find(string childName) => children.Find(c => c.name == childName);
 
         internal void ReplaceWith(Transform other)

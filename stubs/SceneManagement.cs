@@ -12,9 +12,8 @@ namespace UnityEngine
         internal string scene;
         internal SceneManagement.LoadSceneMode mode;
         public float progress { get; internal set; }
-        public bool isDone { get; internal set; }
         public event Action<AsyncOperation> completed;
-        internal void Complete() { isDone = true; completed?.Invoke(this); }
+        internal void Complete() => completed?.Invoke(this);
     }
 }
 
