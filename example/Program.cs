@@ -48,7 +48,7 @@ public static class Program
             Debug.logs.Clear();
         }
         Console.WriteLine($"{Time.time,5:F0}s  {status()}");
-        if (scene == "SimpleGameScene") Console.WriteLine("Popup: " + SimpleGameScene.Popup.Panel.GetComponentInChildren<UnityEngine.UI.Text>()?.text);
+        if (scene == "SimpleGameScene" && over()) Console.WriteLine("Popup: " + SimpleGameScene.Popup.Panel.GetComponentInChildren<UnityEngine.UI.Text>()?.text);
         foreach (string error in Debug.errors) Console.Error.WriteLine(error);
         return over() ? 0 : 1;
     }
