@@ -90,8 +90,13 @@ public class BattleTests : World
         AudioSource sound = MainScene.Sound.GetComponent<AudioSource>();
         Assert.Equal("warningaudio", sound.clip.name);
         Assert.True(sound.isPlaying);
-        Run(6.1f);
-        BattleUnitBoss boss = Assert.Single(Object.FindObjectsOfType<BattleUnitBoss>());
+        BattleUnitBoss boss = Object.FindObjectOfType<BattleUnitBoss>();
+        BattleUnit ally = Spawn("Ally", boss.transform.position + new Vector3(1, 0)).GetComponent<BattleUnit>();
+        Run(1.1f);
+        Assert.Equal(30 - boss.attack, ally.health);
+        Assert.True(boss.slash.GetComponent<Animator>().GetBool("Play"));
+        Run(5);
+        Assert.Single(Object.FindObjectsOfType<BattleUnitBoss>());
         BigSlash slash = Assert.Single(Object.FindObjectsOfType<BigSlash>());
         Assert.Equal(4, slash.teamnumber);
         Assert.Equal(boss.attack_slash, slash.attack);
