@@ -14,6 +14,7 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         const float Epsilon = 1e-4f;
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>HOST: advances the world by one frame of the given seconds.</summary>
         public static void Step(float seconds)
@@ -70,17 +71,20 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogException(e); }
         }
 
+        /// <summary>The named method, private ones too, looked up once a type.</summary>
         static MethodInfo Find(Type type, string method)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            if (methods.TryGetValue((type, method), out MethodInfo found)) return found;
+            for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(Members))
-                    if (m.Name == method && m.GetParameters().Length <= 1) return m;
-            return null;
+                    if (m.Name == method && m.GetParameters().Length <= 1) { found = m; break; }
+            return methods[(type, method)] = found;
         }
 
-        static void Call(object target, string method, object[] args)
+        static void Call(object target, string method, object[] args) => Call(target, Find(target.GetType(), method), args);
+
+        static void Call(object target, MethodInfo m, object[] args)
         {
-            MethodInfo m = Find(target.GetType(), method);
             if (m != null) Guard(() => m.Invoke(target, m.GetParameters().Length == 0 ? null : args));
         }
 
@@ -90,9 +94,10 @@ namespace UnityEngine
             bool received = false;
             foreach (Component c in target.GetComponents<MonoBehaviour>())
             {
-                if (Find(c.GetType(), method) == null) continue;
+                MethodInfo m = Find(c.GetType(), method);
+                if (m == null) continue;
                 received = true;
-                Call(c, method, args);
+                Call(c, m, args);
             }
             if (!received && requireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
@@ -148,10 +153,7 @@ namespace UnityEngine
                 {
                     if (t is RectTransform r) copy.AddComponent<RectTransform>().sizeDelta = r.sizeDelta;
                     Transform n = copy.transform;
-                    n.localPosition = t.localPosition;
-                    n.rotation = t.rotation;
-                    n.localScale = t.localScale;
-                    n.localEulerAngles = t.localEulerAngles;
+                    t.CopyPose(n);
                     map[t] = n;
                     foreach (Transform child in t.children)
                     {

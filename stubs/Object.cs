@@ -202,12 +202,17 @@ namespace UnityEngine
         public Transform root => parentTransform is null ? this : parentTransform.root;
         public Transform Find(string childName) => children.Find(c => c.name == childName);
 
-        internal void ReplaceWith(Transform other)
+        internal void CopyPose(Transform other)
         {
             other.localPosition = localPosition;
             other.rotation = rotation;
             other.localScale = localScale;
             other.localEulerAngles = localEulerAngles;
+        }
+
+        internal void ReplaceWith(Transform other)
+        {
+            CopyPose(other);
             foreach (Transform child in children) child.parentTransform = other;
             other.children.AddRange(children);
             if (parentTransform is not null) parentTransform.children[parentTransform.children.IndexOf(this)] = other;
