@@ -1,21 +1,12 @@
 using System.Linq;
 using Pathfinding;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Jobs 1 to 8: the defence battle, in the scene the example builds.</summary>
 public class BattleTests : World
 {
     static BattleManagement Battle => MainScene.Battle;
-
-    static void Load(bool start = true)
-    {
-        Program.Register();
-        SceneManager.LoadScene("MainScene");
-        Host.Step(Program.Frame);
-        if (start) Pointer.Click(MainScene.StartItem);
-    }
 
     static GameObject Spawn(string prefab, Vector3 at) =>
         Object.Instantiate(MainScene.Prefabs.transform.Find(prefab).gameObject, at, Quaternion.identity);

@@ -4,7 +4,6 @@ using Pathfinding;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -15,12 +14,10 @@ public class CommandTests : World
     static readonly Vector3 Target = new Vector3(3, 4, 0);
     static AudioSource Sound => MainScene.Sound.GetComponent<AudioSource>();
 
-    static void Load(bool start)
+    /// <summary>MainScene loaded and started, with the cursor over Target.</summary>
+    static void LoadAtTarget(bool start)
     {
-        Program.Register();
-        SceneManager.LoadScene("MainScene");
-        Host.Step(F);
-        if (start) Pointer.Click(MainScene.StartItem);
+        Load(start);
         Host.Step(F);
         Input.mousePosition = Camera.main.WorldToScreenPoint(Target);
     }
@@ -30,7 +27,7 @@ public class CommandTests : World
     [Fact]
     public void FlagDragsWithItsGrabOffsetAndPlaysSelect()
     {
-        Load(false);
+        LoadAtTarget(false);
         GameObject flag = MainScene.Team.transform.Find("AllyFlag(Clone)").gameObject;
         Vector3 start = flag.transform.position;
         Input.mousePosition = Camera.main.WorldToScreenPoint(start) + new Vector3(20, 0);
@@ -54,7 +51,7 @@ public class CommandTests : World
     [Fact]
     public void PlacingCountsDownRefusesAtZeroAndClearingRefills()
     {
-        Load(true);
+        LoadAtTarget(true);
         ItemUIFunction_Placed placed = MainScene.PlaceItem.GetComponent<ItemUIFunction_Placed>();
         Assert.Equal("3", placed.number_text.text);
         for (int i = 0; i < 4; i++) placed.usefunction();
@@ -73,7 +70,7 @@ public class CommandTests : World
     [Fact]
     public void ItemButtonsGrowOnHoverAndUseTheirFunctionAtDragEnd()
     {
-        Load(true);
+        LoadAtTarget(true);
         GameObject item = MainScene.PlaceItem;
         RectTransform rect = item.GetComponent<RectTransform>();
         Vector3 home = rect.position;
@@ -96,7 +93,7 @@ public class CommandTests : World
     [Fact]
     public void SpendItemsStayLockedUntilTheirTimeThenSpendExactly()
     {
-        Load(true);
+        LoadAtTarget(true);
         GameObject drag = MainScene.SpendItem;
         Assert.Equal("lock", drag.GetComponent<Image>().sprite.name);
         Assert.Equal("lock", MainScene.AllyItem.GetComponent<Image>().sprite.name);
@@ -126,7 +123,7 @@ public class CommandTests : World
     [Fact]
     public void TeamControlSetsItsUnitsTeamAndMovesItsAlly()
     {
-        Load(false);
+        LoadAtTarget(false);
         TeamControl control = Make<TeamControl>();
         control.units = MainScene.Team.teamsunits;
         control.Ally = new GameObject("ally");
@@ -139,7 +136,7 @@ public class CommandTests : World
     [Fact]
     public void CameraPansInsideTheWalkAreaAndZoomsWithinBounds()
     {
-        Load(false);
+        LoadAtTarget(false);
         Transform camera = MainScene.Camera.transform;
         Input.SetAxis("Horizontal", 1);
         Run(1);
@@ -161,7 +158,7 @@ public class CommandTests : World
     [Fact]
     public void PointerHelpersFollowTheCursorTheClickAndTheirObject()
     {
-        Load(false);
+        LoadAtTarget(false);
         MousePointTargrt pointer = Make<MousePointTargrt>();
         pointer.target = new GameObject("target");
         Host.Step(F);
@@ -181,7 +178,7 @@ public class CommandTests : World
     [Fact]
     public void DebugSpawnerSpawnsOneFormationAPress()
     {
-        Load(false);
+        LoadAtTarget(false);
         TeamControl2 spawner = Make<TeamControl2>();
         spawner.unit = MainScene.Team.unit;
         spawner.unitnum = 3;
@@ -203,7 +200,7 @@ public class CommandTests : World
     [Fact]
     public void ButtonsPlayClickAndHoverSounds()
     {
-        Load(true);
+        LoadAtTarget(true);
         Pointer.Enter(MainScene.ClearItem);
         Assert.Equal("selectaudio", Sound.clip.name);
         Pointer.Click(MainScene.ClearItem);
@@ -220,7 +217,7 @@ public class CommandTests : World
     [Fact]
     public void GuideShowsEachLineThenHides()
     {
-        Load(false);
+        LoadAtTarget(false);
         TextMeshProUGUI text = MainScene.Guide1.GetComponent<TextMeshProUGUI>();
         Assert.Equal("Drag the flag to lead your squad", text.text);
         Pointer.Click(MainScene.Guide1);

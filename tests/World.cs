@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,6 +19,15 @@ public abstract class World : IDisposable
     protected static void Run(float seconds, float frame = 0.02f)
     {
         for (float t = 0; t < seconds - 1e-4f; t += frame) Host.Step(frame);
+    }
+
+    /// <summary>Loads the example's MainScene, runs its first frame and, if asked, clicks its start item.</summary>
+    protected static void Load(bool start = true)
+    {
+        Program.Register();
+        SceneManager.LoadScene("MainScene");
+        Host.Step(Program.Frame);
+        if (start) Pointer.Click(MainScene.StartItem);
     }
 
     protected static T Make<T>(string name = "object") where T : Component => new GameObject(name).AddComponent<T>();
