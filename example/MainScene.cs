@@ -209,7 +209,6 @@ public static class MainScene
         BattleUnitBoss boss = g.AddComponent<BattleUnitBoss>();
         boss.health = 120;
         boss.attack = 3;
-        boss.attack_slash = 0.05f;
         boss.attack_radius = 4;
         boss.aiPath = g.GetComponent<AIPath>();
         boss.unitAnimation = g.GetComponent<UnitAnimation>();

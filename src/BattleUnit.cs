@@ -93,6 +93,8 @@ public class BattleUnit : MonoBehaviour, Unit
     //实现被击中，单位基础就是减去血量
     public void Hitted(float attack_damage)
     {
+        // A unit that already died this frame is not hit or reported again.
+        if (health <= 0) return;
         health = health - attack_damage;
         //如果血量小于等于0，删除对象
         if (health <= 0)

@@ -61,7 +61,7 @@ public class BattleUnitBoss : MonoBehaviour,Unit
             range_e = new List<Unit>();
             t = 0;
             //创建符合条件的碰撞体数组
-            Collider2D[] colliders2D = Physics2D.OverlapCapsuleAll(transform.position, new Vector2(attack_radius, attack_radius), CapsuleDirection2D.Vertical, 0f);
+            Collider2D[] colliders2D = Physics2D.OverlapCapsuleAll(transform.position, new Vector2(attack_radius * 2, attack_radius * 2), CapsuleDirection2D.Vertical, 0f);
             //执行攻击的逻辑是，只要范围内存在非己方单位，我们就可以执行攻击了
             foreach (Collider2D collider2D in colliders2D)
             {
@@ -111,6 +111,8 @@ public class BattleUnitBoss : MonoBehaviour,Unit
     //实现被击中，单位基础就是减去血量
     public void Hitted(float attack_damage)
     {
+        // A unit that already died this frame is not hit or reported again.
+        if (health <= 0) return;
         health = health - attack_damage;
         //如果血量小于等于0，删除对象
         if (health <= 0)

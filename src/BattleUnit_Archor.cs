@@ -66,7 +66,7 @@ public class BattleUnit_Archor : MonoBehaviour,Unit
                         obj.GetComponent<Shot>().SetTeam(teamnumber);
                         obj.GetComponent<Shot>().SetDestination(collider2D.transform.position);
                         obj.GetComponent<Shot>().SetAttack(attack);
-                        obj.transform.position = transform.position;
+                        obj.transform.position = transform.position + new Vector3(0, high_In, 0);
                         range_e.Add(collider2D.gameObject.GetComponent<Unit>());
 
                     }
@@ -109,6 +109,8 @@ public class BattleUnit_Archor : MonoBehaviour,Unit
     //实现被击中，单位基础就是减去血量
     public void Hitted(float attack_damage)
     {
+        // A unit that already died this frame is not hit or reported again.
+        if (health <= 0) return;
         health = health - attack_damage;
         //如果血量小于等于0，删除对象
         if (health <= 0)

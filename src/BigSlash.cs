@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Timeline from creation: warning animation after time_alarm, damage from time_toattack, destroyed
-/// at time_exit. With defaults 4, 6 and 8, damage applies for 2 seconds.
+/// at time_exit. With defaults 4, 6 and 8, damage applies for 2 seconds, once to each
+/// enemy inside.
 /// </summary>
 public class BigSlash : MonoBehaviour
 {
@@ -20,7 +21,7 @@ public class BigSlash : MonoBehaviour
     public float attack_width =1, attack_high = 1;
     public float time_exit = 8;
     //攻击范围内的目标
-    public List<Unit> range_e;
+    public List<Unit> range_e = new List<Unit>();
     void Start()
     {
         time = 0;
@@ -86,8 +87,10 @@ public class BigSlash : MonoBehaviour
         if (collision.GetComponent<Unit>() != null && bool_attacked)
         {
             Unit unit = collision.GetComponent<Unit>();
-            if (unit.GetTeam() != teamnumber)
+            // Each enemy unit is hit once by the slash, not on every physics step it stays inside.
+            if (unit.GetTeam() != teamnumber && !range_e.Contains(unit))
             {
+                range_e.Add(unit);
                 unit.Hitted(attack);
                 Debug.Log("敌人获取了触发器，砍中了敌人");
             }

@@ -82,7 +82,7 @@ public class BattleTests : World
         Assert.Equal("warningaudio", sound.clip.name);
         Assert.True(sound.isPlaying);
         BattleUnitBoss boss = Object.FindObjectOfType<BattleUnitBoss>();
-        BattleUnit ally = Spawn("Ally", boss.transform.position + new Vector3(1, 0)).GetComponent<BattleUnit>();
+        BattleUnit ally = Spawn("Ally", boss.transform.position + new Vector3(3.5f, 0)).GetComponent<BattleUnit>();
         Run(1.1f);
         Assert.Equal(30 - boss.attack, ally.health);
         Assert.True(boss.slash.GetComponent<Animator>().GetBool("Play"));
@@ -115,14 +115,18 @@ public class BattleTests : World
     }
 
     [Fact]
-    public void EveryReportedDeathAddsTenMoney()
+    public void EveryReportedDeathAddsTenMoneyOnce()
     {
         Load(false);
-        GameObject monster = Spawn("Monster0", new Vector3(30, 30));
-        monster.GetComponent<Unit>().SetDeathReportTarget(Battle.gameObject);
+        Unit[] units = { Spawn("Monster0", new Vector3(30, 30)).GetComponent<Unit>(), Spawn("Boss", new Vector3(-30, 30)).GetComponent<Unit>(), MainScene.Archer.GetComponent<Unit>() };
+        foreach (Unit unit in units) unit.SetDeathReportTarget(Battle.gameObject);
         Host.Step(Program.Frame);
-        monster.GetComponent<Unit>().Hitted(100);
-        Assert.Equal(10, Battle.money);
+        foreach (Unit unit in units)
+        {
+            unit.Hitted(1000);
+            unit.Hitted(1000);
+        }
+        Assert.Equal(30, Battle.money);
     }
 
     [Fact]
@@ -214,10 +218,10 @@ public class BattleTests : World
         Assert.Equal(30, ally.health);
         Run(1);
         Assert.True(animator.GetBool("Slash"));
-        Assert.InRange(ally.health, 30 - 0.1f * 50, 30 - 0.1f * 40);
+        Assert.Equal(30 - 0.1f, ally.health);
         Run(1.2f);
         Assert.True(slash == null);
-        Assert.InRange(ally.health, 30 - 0.1f * 105, 30 - 0.1f * 94);
+        Assert.Equal(30 - 0.1f, ally.health);
         Assert.Equal(28, monster.health);
     }
 
