@@ -110,7 +110,8 @@ public class AI_1 : MonoBehaviour {
                         GameObject.FindWithTag("Popup").GetComponent<Popup>().SetPopup("战斗失败");
                     }
                 }
-                CharacterAnimation.SetBool("End", true);
+                if (mainController.UseAnimation)
+                    CharacterAnimation.SetBool("End", true);
                 Enable = false;
                 return;
             }

@@ -47,6 +47,8 @@ public class AI_2 : MonoBehaviour {
             }
         }
         agent.SetDestination(Target.transform.position);
+        // Resumes the agent that AttackTarget stopped, once the target is out of range again.
+        agent.isStopped = false;
         CharacterAnimation.SetBool("Moving", true);
         NavMeshHit meshhit;
         // Attacks only within range and when the NavMesh raycast is unobstructed; Raycast returns

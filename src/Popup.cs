@@ -8,11 +8,11 @@ public class Popup : MonoBehaviour {
     public void SetPopup(string text) {
         Panel.SetActive(true);
         Panel.GetComponentInChildren<Text>().text = text;
-        // Returns to MainScence after four seconds; Invoke uses scaled time.
+        // Returns to MainScene after four seconds; Invoke uses scaled time.
         Invoke("LoadLevel", 4.0f);
     }
 
     private void LoadLevel() {
-        SceneManager.LoadSceneAsync("MainScence");
+        SceneManager.LoadSceneAsync("MainScene");
     }
 }

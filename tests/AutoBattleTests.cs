@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -44,7 +45,7 @@ public class AutoBattleTests : World
         Run(3.9f);
         Assert.Equal(new[] { "SimpleGameScene" }, loaded);
         Run(0.2f);
-        Assert.Equal("MainScence", loaded.Last());
+        Assert.Equal("MainScene", loaded.Last());
     }
 
     [Fact]
@@ -67,6 +68,20 @@ public class AutoBattleTests : World
         Assert.True(enemy.GetComponent<Attribute>().getHP() < 100);
         main.MyInit(80, 12, 2.5f, 1.5f, 3, null, null);
         Assert.False(main.UseAnimation);
+    }
+
+    [Fact]
+    public void AStoppedAttackerChasesATargetThatLeavesItsRange()
+    {
+        Arena(new GameObject[0], new GameObject[0]);
+        GameObject enemy = SimpleGameScene.Fighter<AI_1>("Enemy", false, new Vector3(3, 0));
+        SimpleGameScene.Monsters.AIMonsters = new[] { enemy };
+        GameObject knight = SimpleGameScene.Fighter<AI_2>("Knight", true, Vector3.zero);
+        Run(1);
+        Assert.True(knight.GetComponent<NavMeshAgent>().isStopped);
+        enemy.transform.position = new Vector3(10, 0);
+        Run(3);
+        Assert.True(knight.transform.position.x > 7);
     }
 
     [Fact]
