@@ -149,6 +149,12 @@ public class MenuTests : World
         Assert.True(data == null);
         Assert.Equal((1, 100, 7), (SaveData.level, SaveData.coinCount, UnitSave.Instance.Money));
         Assert.Equal(new[] { 5, 5, 5, 5, 5 }, SaveData.roleCounts);
+        SaveData.level = 2;
+        SaveData again = Make<SaveData>();
+        Host.Step(F);
+        Assert.True(again == null);
+        Assert.True(save != null);
+        Assert.Equal(2, SaveData.level);
     }
 
     [Fact]
