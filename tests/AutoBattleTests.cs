@@ -34,6 +34,15 @@ public class AutoBattleTests : World
         SimpleGameScene.Monsters.AIMonsters = enemies;
     }
 
+    /// <summary>An arena with an AI_2 player knight at the origin and an AI_1 enemy 3 to its right.</summary>
+    static (GameObject knight, GameObject enemy) KnightAndEnemy()
+    {
+        Arena(new GameObject[0], new GameObject[0]);
+        GameObject enemy = SimpleGameScene.Fighter<AI_1>("Enemy", false, new Vector3(3, 0));
+        SimpleGameScene.Monsters.AIMonsters = new[] { enemy };
+        return (SimpleGameScene.Fighter<AI_2>("Knight", true, Vector3.zero), enemy);
+    }
+
     [Fact]
     public void UnitsFightUntilOneSideIsGoneThenThePopupReturns()
     {
@@ -51,10 +60,7 @@ public class AutoBattleTests : World
     [Fact]
     public void MyInitSetsUpAUnitThatTheEnemiesFight()
     {
-        Arena(new GameObject[0], new GameObject[0]);
-        GameObject enemy = SimpleGameScene.Fighter<AI_1>("Enemy", false, new Vector3(3, 0));
-        SimpleGameScene.Monsters.AIMonsters = new[] { enemy };
-        GameObject knight = SimpleGameScene.Fighter<AI_2>("Knight", true, Vector3.zero);
+        (GameObject knight, GameObject enemy) = KnightAndEnemy();
         MainController main = knight.GetComponent<MainController>();
         main.MyInit(80, 12, 2.5f, 1.5f, 3, new Sprite(), new RuntimeAnimatorController());
         Assert.Equal(new[] { knight }, SimpleGameScene.Monsters.PlayerMonsters);
@@ -73,10 +79,7 @@ public class AutoBattleTests : World
     [Fact]
     public void AStoppedAttackerChasesATargetThatLeavesItsRange()
     {
-        Arena(new GameObject[0], new GameObject[0]);
-        GameObject enemy = SimpleGameScene.Fighter<AI_1>("Enemy", false, new Vector3(3, 0));
-        SimpleGameScene.Monsters.AIMonsters = new[] { enemy };
-        GameObject knight = SimpleGameScene.Fighter<AI_2>("Knight", true, Vector3.zero);
+        (GameObject knight, GameObject enemy) = KnightAndEnemy();
         Run(1);
         Assert.True(knight.GetComponent<NavMeshAgent>().isStopped);
         enemy.transform.position = new Vector3(10, 0);
