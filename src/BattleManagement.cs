@@ -163,81 +163,81 @@ public class BattleManagement : MonoBehaviour,DeathReport
     private void MonsterBirth()
     {
         //在生成前，先获取随机数
-        int randy = Random.Range(0, 10);
+        int random_gate = Random.Range(0, 10);
         //战斗流程大于0才会生成
         if (Battle_last > 0)
         {
-            int Randthings_1 = Random.Range(0, monsterbirthplace.Count);
+            int birthplace_index = Random.Range(0, monsterbirthplace.Count);
             // A single monster of the first type spawns each wave once Battle_last is above 0.
             // monsterList needs at least six entries, or a later tier throws once its time is
             // reached.
-            GameObject destroyable = GameObject.Instantiate(monsterList[0], monsterbirthplace[Randthings_1].transform.position, new Quaternion(0,0,0,0));
+            GameObject monster = GameObject.Instantiate(monsterList[0], monsterbirthplace[birthplace_index].transform.position, new Quaternion(0,0,0,0));
             // Team 4 is the monster team; units only hit units whose team differs from their own.
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            monster.GetComponent<Unit>().SetTeam(4);
             //设置死亡回调对象
-            (destroyable.GetComponent<Unit>()).SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
         }
         //战斗流程大于5
-        if (Battle_last > 5&&randy>1)
+        if (Battle_last > 5&&random_gate>1)
         {
-            int Randthings_1 = Random.Range(0, monsterbirthplace.Count);
-            GameObject destroyable = GameObject.Instantiate(monsterList[1], monsterbirthplace[Randthings_1].transform.position, new Quaternion(0, 0, 0, 0));
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            int birthplace_index = Random.Range(0, monsterbirthplace.Count);
+            GameObject monster = GameObject.Instantiate(monsterList[1], monsterbirthplace[birthplace_index].transform.position, new Quaternion(0, 0, 0, 0));
+            monster.GetComponent<Unit>().SetTeam(4);
             //设置死亡回调对象
-            (destroyable.GetComponent<Unit>()).SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
 
         }
-        if (Battle_last > 10 && randy > 3)
+        if (Battle_last > 10 && random_gate > 3)
         {
-            int Randthings_1 = Random.Range(0, monsterbirthplace.Count);
-            GameObject destroyable = GameObject.Instantiate(monsterList[2], monsterbirthplace[Randthings_1].transform.position, new Quaternion(0, 0, 0, 0));
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            int birthplace_index = Random.Range(0, monsterbirthplace.Count);
+            GameObject monster = GameObject.Instantiate(monsterList[2], monsterbirthplace[birthplace_index].transform.position, new Quaternion(0, 0, 0, 0));
+            monster.GetComponent<Unit>().SetTeam(4);
             //设置死亡回调对象
-            (destroyable.GetComponent<Unit>()).SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
 
         }
-        if (Battle_last > 20 && randy > 5)
+        if (Battle_last > 20 && random_gate > 5)
         {
-            int Randthings_1 = Random.Range(0, monsterbirthplace.Count);
-            GameObject destroyable = GameObject.Instantiate(monsterList[3], monsterbirthplace[Randthings_1].transform.position, new Quaternion(0, 0, 0, 0));
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            int birthplace_index = Random.Range(0, monsterbirthplace.Count);
+            GameObject monster = GameObject.Instantiate(monsterList[3], monsterbirthplace[birthplace_index].transform.position, new Quaternion(0, 0, 0, 0));
+            monster.GetComponent<Unit>().SetTeam(4);
             //设置死亡回调对象
-            (destroyable.GetComponent<Unit>()).SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
 
         }
-        if (Battle_last > 30 && randy > 7)
+        if (Battle_last > 30 && random_gate > 7)
         {
-            int Randthings_1 = Random.Range(0, monsterbirthplace.Count);
-            GameObject destroyable = GameObject.Instantiate(monsterList[4], monsterbirthplace[Randthings_1].transform.position, new Quaternion(0, 0, 0, 0));
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            int birthplace_index = Random.Range(0, monsterbirthplace.Count);
+            GameObject monster = GameObject.Instantiate(monsterList[4], monsterbirthplace[birthplace_index].transform.position, new Quaternion(0, 0, 0, 0));
+            monster.GetComponent<Unit>().SetTeam(4);
             //设置死亡回调对象
-            (destroyable.GetComponent<Unit>()).SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
 
         }
-        if (Battle_last > 40 && randy > 8)
+        if (Battle_last > 40 && random_gate > 8)
         {
-            int Randthings_1 = Random.Range(0, monsterbirthplace.Count);
-            GameObject destroyable = GameObject.Instantiate(monsterList[5], monsterbirthplace[Randthings_1].transform.position, new Quaternion(0, 0, 0, 0));
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            int birthplace_index = Random.Range(0, monsterbirthplace.Count);
+            GameObject monster = GameObject.Instantiate(monsterList[5], monsterbirthplace[birthplace_index].transform.position, new Quaternion(0, 0, 0, 0));
+            monster.GetComponent<Unit>().SetTeam(4);
             //设置死亡回调对象
-            (destroyable.GetComponent<Unit>()).SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
 
         }
         // Boos_exit makes the boss spawn only once, at the first wave after Battle_last passes 60.
         if (Boos_exit == false&&Battle_last>60)
         {
-            GameObject destroyable = GameObject.Instantiate(monsterboss, monsterbossbirthplace.transform.position, new Quaternion(0, 0, 0, 0));
-            destroyable.GetComponent<Unit>().SetTeam(4);
+            GameObject monster = GameObject.Instantiate(monsterboss, monsterbossbirthplace.transform.position, new Quaternion(0, 0, 0, 0));
+            monster.GetComponent<Unit>().SetTeam(4);
             //部分操作
-            destroyable.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
-            destroyable.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
-            boss = destroyable;
+            monster.GetComponent<Unit>().SetDeathReportTarget(this.gameObject);
+            monster.GetComponent<Pathfinding.AIDestinationSetter>().target = ProtectedTarget.transform;
+            boss = monster;
             Boos_exit = true;
             bossattackanimation.SetActive(true);
 

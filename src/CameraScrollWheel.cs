@@ -41,9 +41,9 @@ public class CameraScrollWheel : MonoBehaviour
         //获取垂直平移和水平方向值，左右，而不是上下
         float h = Input.GetAxisRaw("Horizontal");
         //获取水平以及左右
-        float z = Input.GetAxisRaw("Vertical");
+        float v = Input.GetAxisRaw("Vertical");
         //新建一个vector，让它表示为角度和类型值
-        Vector2 vector2 = new Vector2(h, z);
+        Vector2 vector2 = new Vector2(h, v);
 
 
         Vector2 moveDir;

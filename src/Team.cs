@@ -31,8 +31,8 @@ public class Team : MonoBehaviour,DeathReport
             g.GetComponent<Unit>().SetDeathReportTarget(gameObject);
             // The flag prefab needs a child named "AllyPoint" that every unit follows through the
             // A* destination setter.
-            var vector3 = allyflag.transform.Find("AllyPoint").transform;
-            g.GetComponent<Pathfinding.AIDestinationSetter>().target = vector3;
+            Transform allyPoint = allyflag.transform.Find("AllyPoint");
+            g.GetComponent<Pathfinding.AIDestinationSetter>().target = allyPoint;
         }
 
     }
