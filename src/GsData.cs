@@ -6,9 +6,9 @@ public class GsData : MonoBehaviour
 {
     //初始化数据
     public static GsData Instance;
-    public UnityEngine.UI.Text coinText;
-    public UnityEngine.UI.Text[] roleText = new UnityEngine.UI.Text[5];
-    public UnityEngine.UI.Text levelText;
+    public Text coinText;
+    public Text[] roleText = new Text[5];
+    public Text levelText;
 
     // Start is called before the first frame update
     void Start()

@@ -34,9 +34,9 @@ public class Shot : MonoBehaviour
 
         if (movingstatus)
         {
-            // Moves in 2D only, and the cast back to Vector3 drops z to 0, so a destination with
+            // Moves in 2D only, and the conversion back to Vector3 drops z to 0, so a destination with
             // nonzero z is never matched exactly.
-            transform.position = (Vector3)Vector2.MoveTowards(gameObject.transform.position, destination, speed * Time.deltaTime);
+            transform.position = Vector2.MoveTowards(gameObject.transform.position, destination, speed * Time.deltaTime);
         }
 
         // Exact equality works because MoveTowards lands exactly on the target on the final step.
