@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 28 and 29: the auto-battle, in the scene the example builds or a smaller one.</summary>
+/// <summary>The auto-battle, in the scene the example builds or a smaller one.</summary>
 public class AutoBattleTests : World
 {
     readonly List<string> loaded = new List<string>();

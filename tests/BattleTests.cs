@@ -3,7 +3,7 @@ using Pathfinding;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 8: the defence battle, in the scene the example builds.</summary>
+/// <summary>The defence battle, in the scene the example builds.</summary>
 public class BattleTests : World
 {
     static BattleManagement Battle => MainScene.Battle;

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 to 19: commanding and the battle's UI, in the scene the example builds.</summary>
+/// <summary>Commanding and the battle's UI, in the scene the example builds.</summary>
 public class CommandTests : World
 {
     const float F = Program.Frame;

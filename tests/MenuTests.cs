@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 to 27: menus, scene loading, pause, saved data and the small behaviours, in scenes built in code.</summary>
+/// <summary>Menus, scene loading, pause, saved data and the small behaviours, in scenes built in code.</summary>
 public class MenuTests : World
 {
     const float F = Program.Frame;

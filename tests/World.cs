@@ -16,7 +16,7 @@ public abstract class World : IDisposable
 
     public void Dispose() => Assert.Empty(Debug.errors);
 
-    protected static void Run(float seconds, float frame = 0.02f)
+    protected static void Run(float seconds, float frame = Program.Frame)
     {
         for (float t = 0; t < seconds - 1e-4f; t += frame) Host.Step(frame);
     }
